@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Ayudas de las pruebas: una carpeta de datos propia, las escenas del anfitrión y sus órdenes.
+/// </summary>
+public static class Juego
+{
+    [ModuleInitializer]
+    internal static void Preparar() {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "ars-pruebas-" + Guid.NewGuid()));
+        Escenas.Registrar();
+    }
+
+    public static void Orden(string p_Linea) {
+        Assert.True(Consola.Ejecutar(p_Linea), p_Linea);
+    }
+
+    /// <summary>
+    /// Lo que el juego escribe mientras se ejecutan las órdenes.
+    /// </summary>
+    public static string Salida(params string[] p_Lineas) {
+        TextWriter consola = Console.Out;
+        StringWriter salida = new StringWriter();
+        Console.SetOut(salida);
+        try {
+            foreach (string linea in p_Lineas) {
+                Orden(linea);
+            }
+        }
+        finally {
+            Console.SetOut(consola);
+        }
+        return salida.ToString();
+    }
+
+    public static string Texto(string p_Objeto) {
+        return GameObject.Find(p_Objeto).GetComponent<Text>().text;
+    }
+
+    /// <summary>
+    /// Escribe la tabla guardada (o la borra con null) y hace que Scoreboard la lea de nuevo.
+    /// </summary>
+    public static Scoreboard TablaDeRecords(params string[] p_Lineas) {
+        string ruta = Application.persistentDataPath + "/scoreboard.txt";
+        if (p_Lineas == null) {
+            File.Delete(ruta);
+        }
+        else {
+            File.WriteAllLines(ruta, p_Lineas);
+        }
+        typeof(Scoreboard).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        return Scoreboard.getInstance();
+    }
+
+    /// <summary>
+    /// Juega un nivel de prueba, Map99, con esas líneas, elegido en la selección de nivel.
+    /// </summary>
+    public static void Jugar(params string[] p_Lineas) {
+        File.WriteAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "ARS_GameLevels", "Map99.txt"), p_Lineas);
+        Engine.Boot("SeleccionDeNivel");
+        Orden("SeleccionDeNivel OnClickNivel 99");
+    }
+
+    public static Transform[] Hijos(string p_Objeto) {
+        Transform padre = GameObject.Find(p_Objeto).transform;
+        return Enumerable.Range(0, padre.childCount).Select(padre.GetChild).ToArray();
+    }
+
+    public static void Cerca(Vector3 p_Esperado, Vector3 p_Real) {
+        Assert.True(Vector3.Distance(p_Esperado, p_Real) < 1e-4f, p_Esperado + " != " + p_Real);
+    }
+}
