@@ -11,7 +11,7 @@ public class FinDePartida : MonoBehaviour{
         // check.
         if (Partida.perdedor == false){
             // ganador
-            txtPuntuacion.text = ("Has conseguido " + Partida.puntuacion.ToString("##,#") + " puntos");
+            txtPuntuacion.text = ("Has conseguido " + Partida.puntuacion.ToString("##,0") + " puntos");
 
             int puestoRecord = Scoreboard.getInstance().VerificarNuevoRecord(Partida.puntuacion);
             // A value above 0 is the position reached in the records.

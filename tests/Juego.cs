@@ -28,13 +28,15 @@ public static class Juego
     /// Lo que el juego escribe mientras se ejecutan las órdenes.
     /// </summary>
     public static string Salida(params string[] p_Lineas) {
+        return Salida(() => Array.ForEach(p_Lineas, Orden));
+    }
+
+    public static string Salida(Action p_Jugada) {
         TextWriter consola = Console.Out;
         StringWriter salida = new StringWriter();
         Console.SetOut(salida);
         try {
-            foreach (string linea in p_Lineas) {
-                Orden(linea);
-            }
+            p_Jugada();
         }
         finally {
             Console.SetOut(consola);
@@ -71,8 +73,11 @@ public static class Juego
     }
 
     public static Transform[] Hijos(string p_Objeto) {
-        Transform padre = GameObject.Find(p_Objeto).transform;
-        return Enumerable.Range(0, padre.childCount).Select(padre.GetChild).ToArray();
+        return Hijos(GameObject.Find(p_Objeto).transform);
+    }
+
+    public static Transform[] Hijos(Transform p_Padre) {
+        return Enumerable.Range(0, p_Padre.childCount).Select(p_Padre.GetChild).ToArray();
     }
 
     public static void Cerca(Vector3 p_Esperado, Vector3 p_Real) {

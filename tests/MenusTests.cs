@@ -130,6 +130,10 @@ public class MenusTests
         Juego.Orden("FinDePartida OnSi");
         Assert.Equal("GamePlay", Engine.CurrentScene);
 
+        Partida.puntuacion = 0;
+        Engine.Boot("FinDePartida");
+        Assert.Equal("Has conseguido 0 puntos", Juego.Texto("txtPuntuacion"));
+
         Partida.perdedor = true;
         Engine.Boot("FinDePartida");
         Assert.Equal("HAS PERDIDO", Juego.Texto("txtPuntuacion"));
