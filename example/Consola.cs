@@ -47,9 +47,12 @@ public static class Consola
                 break;
 
             case "escribir":
-                InputField campo = Buscar(partes.Length > 1 ? partes[1] : "")?.GetComponent<InputField>();
+                GameObject objeto = Buscar(partes.Length > 1 ? partes[1] : "");
+                InputField campo = objeto?.GetComponent<InputField>();
                 if (campo == null) {
-                    Console.WriteLine("Uso: escribir <objeto con campo de texto> <texto>");
+                    if (objeto != null) {
+                        Console.WriteLine("«" + objeto.name + "» no es un campo de texto.");
+                    }
                     return false;
                 }
                 campo.text = string.Join(" ", partes.Skip(2));

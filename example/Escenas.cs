@@ -99,6 +99,7 @@ public static class Escenas
         generador.prefabEntidadAGenerar = manejador.caja;
         generador.manejadorDeEscena3D = manejador;
         generador.maxGeneraciones = 1;
+        manejador.generadorCaja1 = generador;
 
         Objeto("Partida").AddComponent<Partida>();
 
