@@ -70,6 +70,8 @@ namespace UnityEngine
                 DestroyNow(gameObject);
             }
             toDestroy.Clear();
+            objects.RemoveAll(o => o.destroyed);
+            components.RemoveAll(c => c.gameObject.destroyed);
             if (pendingScene != null)
             {
                 string scene = pendingScene;
