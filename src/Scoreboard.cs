@@ -20,7 +20,7 @@ public class Scoreboard
 		private string PrepararNombre(string p_Nombre)
 		{
 			// Surrounding spaces are trimmed, and a blank name becomes "Jugador".
-			string result = p_Nombre.Trim();
+			string result = p_Nombre?.Trim();
 			if(!string.IsNullOrEmpty(result))
 			{
 				return result;

@@ -69,9 +69,12 @@ public class ReglasTests
     }
 
     [Fact]
-    public void Scoreboard_TablaVacia_ElPrimerRecordEsElPrimero() {
+    public void Scoreboard_TablaVacia_ElPrimerRecordEsElPrimero_SinNombreEsJugador() {
+        Preferencias.NombreJugador = null;
         Scoreboard tabla = Juego.TablaDeRecords();
 
         Assert.Equal(1, tabla.VerificarNuevoRecord(10));
+        Assert.Equal("Jugador:10", tabla.getPuntuaciones().Single().ToString());
+        Assert.Equal(new[] { "Jugador:10" }, File.ReadAllLines(Application.persistentDataPath + "/scoreboard.txt"));
     }
 }
