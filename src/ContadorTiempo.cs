@@ -26,8 +26,8 @@ public class ContadorTiempo : MonoBehaviour
 		{
 			Pausar();
 		}
-		// Y si ya no está en pausa, reanudar
-		else if(!Partida.enPausa && _pausa)
+		// Y si ya no está en pausa y queda tiempo, reanudar
+		else if(!Partida.enPausa && _pausa && (ValorInicial - Valor) > 0)
 		{
 			Reanudar();
 		}

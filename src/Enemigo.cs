@@ -61,15 +61,17 @@ public class Enemigo : EntidadMapa{
 
     /// <summary>
     /// The agent is looked up lazily so this can be called before any inspector assignment; the
-    /// point keeps the enemy's own height, so only x and z steer.
+    /// point keeps the enemy's own height, so only x and z steer. It becomes the target that Update
+    /// steers to.
     /// </summary>
     public void setTarget(Vector3 p_Punto) {
         if (navagent == null) {
             navagent = GetComponent<NavMeshAgent>();
         }
 
+        target = new Vector3(p_Punto.x, transform.position.y, p_Punto.z);
         if (navagent != null){
-            navagent.destination = new Vector3(p_Punto.x, transform.position.y, p_Punto.z);
+            navagent.destination = target;
             navagent.updatePosition = true;
             navagent.updateRotation = true;
             navagent.isStopped = false;

@@ -14,6 +14,7 @@ public class ManejadorDeEscena3D : MonoBehaviour
     private GameObject generadoresDeEnemigos;
     private GameObject capsulas;
     private GameObject cajas;
+    private bool hayCapsulas;
 
     public ParticleSystem particulasImpacto;
 
@@ -190,9 +191,13 @@ public class ManejadorDeEscena3D : MonoBehaviour
     }
 
     void Update(){
-        // Once a level has loaded with capsulas, losing the last one ends the game. It fires every
-        // frame at zero, including before any level has loaded.
-        if (reference.capsulas.transform.childCount == 0) {
+        // Once a level has loaded with capsulas, losing the last one ends the game, once. Before any
+        // capsula is in the group there is nothing to lose.
+        if (reference.capsulas.transform.childCount > 0) {
+            hayCapsulas = true;
+        }
+        else if (hayCapsulas) {
+            hayCapsulas = false;
             GamePlay.OnCapsulasDestruidas();
         }
     }

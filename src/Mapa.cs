@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Experimental.XR.Interaction;
 
@@ -113,9 +114,8 @@ public class Mapa
 
     private static float parseOrDefault(string p_StringValue, float p_DefaultValue) {
         float resultado;
-        // TryParse uses the current culture, so the decimal separator depends on the device
-        // locale.
-        if (float.TryParse(p_StringValue.Trim(), out resultado)) {
+        // Level files write decimals with a dot, whatever the device locale.
+        if (float.TryParse(p_StringValue.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out resultado)) {
             return resultado;
         }
 

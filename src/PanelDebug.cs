@@ -14,7 +14,7 @@ public class PanelDebug : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// Static calls made before any Start runs have no instance to write to.
+		// Static calls made before any Start runs, or after its scene is gone, are ignored.
 		instance = this;
 	}
 	
@@ -63,7 +63,7 @@ public class PanelDebug : MonoBehaviour
 
 	public static void staticAddTextoIzquierda(string p_Texto)
 	{
-		if(!string.IsNullOrEmpty(p_Texto))
+		if(instance != null && !string.IsNullOrEmpty(p_Texto))
 		{
 			instance.textoIzquierda.text += '\n' + p_Texto;
 		}
@@ -71,7 +71,7 @@ public class PanelDebug : MonoBehaviour
 
 	public static void staticAddTextoDerecha(string p_Texto)
 	{
-		if(!string.IsNullOrEmpty(p_Texto))
+		if(instance != null && !string.IsNullOrEmpty(p_Texto))
 		{
 			instance.textoDerecha.text += '\n' + p_Texto;
 		}

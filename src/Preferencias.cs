@@ -41,9 +41,9 @@ public class Preferencias
 
 		foreach (string linea in campos) 
 		{
-			// Lines need the form "Key:Value" with exactly one colon. Other lines and unknown keys
-			// are skipped, and missing keys keep their previous values.
-			string[] subCampos = linea.Split (':');
+			// Lines need the form "Key:Value"; the value is all after the first colon. Other lines
+			// and unknown keys are skipped, and missing keys keep their previous values.
+			string[] subCampos = linea.Split (new char[] {':'}, 2);
 			if(subCampos.Length == 2)
 			{
 				switch(subCampos[0])

@@ -87,11 +87,13 @@ public class Scoreboard
 		foreach (string entrada in nombresYPuntuaciones) 
 		{
 			string[] nombreYPuntuacion = entrada.Split(':');
+			int ultimo = nombreYPuntuacion.Length - 1;
 			int puntuacion;
-			// Lines need exactly one colon and an integer score. Anything else is skipped.
-			if(nombreYPuntuacion.Length == 2 && int.TryParse(nombreYPuntuacion[1], out puntuacion))
+			// Lines need an integer score after their last colon; the name may hold colons too.
+			// Anything else is skipped.
+			if(ultimo >= 1 && int.TryParse(nombreYPuntuacion[ultimo], out puntuacion))
 			{
-				puntuaciones.Add(new EntradaScoreboard(nombreYPuntuacion[0], puntuacion));
+				puntuaciones.Add(new EntradaScoreboard(string.Join(":", nombreYPuntuacion, 0, ultimo), puntuacion));
 			}
 		}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -11,6 +12,12 @@ public class GamePlayTests
 {
     [Fact]
     public void Mapa_ColocaCajasCapsulasYGeneradores_YSaltaLasLineasMalas() {
+        // Un dispositivo con coma decimal y punto de millares.
+        CultureInfo cultura = CultureInfo.CurrentCulture;
+        CultureInfo coma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        coma.NumberFormat.NumberDecimalSeparator = ",";
+        coma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = coma;
         Juego.Jugar("# comentario, 1, 1, 1, 0",
             "CAJA, 0.1, 0, 0.2, 45",
             "CAPSULA, -0.1, 0, 0, 0",
@@ -20,6 +27,7 @@ public class GamePlayTests
             "PUNTO_REGENERACION_ENEMIGOS, 1, 1, 1, 0",
             "MURO, 1, 1, 1, 0",
             "CAJA,1,1,1,0");
+        CultureInfo.CurrentCulture = cultura;
 
         Juego.Cerca(new Vector3(0.1f, 0.065f, 0.2f), Juego.Hijos("Cajas").Single().position);
         Juego.Cerca(new Vector3(-0.1f, 0, 0), Juego.Hijos("Capsulas").Single().position);
@@ -66,6 +74,13 @@ public class GamePlayTests
         Assert.Equal(70, capsula.vida);
         Assert.Equal(3, spawner.GetComponent<GeneradorDeEnemigos>().numGeneraciones);
         Assert.Equal(0, spawner.childCount);
+
+        Juego.Jugar("CAPSULA, 0, 0, 0, 0", "PUNTO_REGENERACION_ENEMIGOS, 0.3, 0, 0, 0, 1, 1, 1");
+        Juego.Orden("esperar 1.1");
+        Transform desviado = Juego.Hijos(Juego.Hijos("GeneradoresDeEnemigos").Single()).Single();
+        desviado.GetComponent<Enemigo>().setTarget(new Vector3(0.3f, 5, 1));
+        Juego.Orden("esperar 1");
+        Assert.True(desviado.position.z > 0.05f && desviado.position.x > 0.29f);
     }
 
     [Fact]
@@ -155,12 +170,24 @@ public class GamePlayTests
         Assert.Equal("FinDePartida", Engine.CurrentScene);
         Assert.Equal("Has conseguido 1,234 puntos", Juego.Texto("txtPuntuacion"));
         Assert.Equal("Nuevo récord (4º)", Juego.Texto("txtRecord"));
+
+        Juego.Jugar("CAPSULA, 0, 0, 0, 0");
+        ContadorTiempo otro = new GameObject("otroContador").AddComponent<ContadorTiempo>();
+        otro.UITexto = new GameObject("otroTiempo").AddComponent<Text>();
+        otro.ValorInicial = 1;
+        int finales = 0;
+        otro.FinContador += (s, e) => finales++;
+        Juego.Orden("esperar 2");
+        Assert.Equal(1, finales);
+        Assert.True(otro.Valor < 1.1f);
     }
 
     [Fact]
     public void Perder_SinCapsulasSeAcabaConHasPerdido_YSiVuelveAJugarElNivel() {
-        Juego.Jugar("CAPSULA, 0, 0, 0, 0");
+        Juego.Jugar("CAJA, 0.1, 0, 0, 0");
         Juego.Orden("esperar 0.5");
+        Assert.Equal("GamePlay", Engine.CurrentScene);
+        ManejadorDeEscena3D.CrearCapsula(new Vector3(0, 0, 0), 0);
         Juego.Orden("apuntar 0 0 0");
         for (int i = 0; i < 3; i++) {
             Juego.Orden("BotonDerecho OnPointerDown");
@@ -172,7 +199,7 @@ public class GamePlayTests
         Juego.Orden("FinDePartida OnSi");
         Assert.Equal("GamePlay", Engine.CurrentScene);
         Assert.Equal((0, "Map99"), (Partida.puntuacion, Partida.pathNivel));
-        Assert.Single(Juego.Hijos("Capsulas"));
+        Assert.Single(Juego.Hijos("Cajas"));
     }
 
     [Fact]

@@ -52,7 +52,7 @@ public class ReglasTests
     public void Scoreboard_Cargar_SaltaLineasMalasYOrdenaDeMayorAMenor() {
         Scoreboard tabla = Juego.TablaDeRecords("a:100", "sin puntos", "b:x", "c:300", "d:1:2", "e:200");
 
-        Assert.Equal(new[] { "c:300", "e:200", "a:100" }, tabla.getPuntuaciones().Select(e => e.ToString()));
+        Assert.Equal(new[] { "c:300", "e:200", "a:100", "d:1:2" }, tabla.getPuntuaciones().Select(e => e.ToString()));
     }
 
     [Fact]
